@@ -1,3 +1,4 @@
+using System;
 using System.Threading.Tasks;
 using Mosaic.Audios.Runtime;
 using Mosaic.Audios.Runtime.Core.Requests.Builders;
@@ -28,6 +29,31 @@ namespace Mosaic.Audios.Tests
             Assert.False(IsOnChannel(handle, Sfx));
             Assert.False(handle.Emitter.GameObject.activeSelf);
             Assert.Same(handle.Emitter, Play("Click").Emitter);
+        }
+
+        [Fact]
+        public void A_sound_that_ends_by_itself_ends_its_handle_and_releases_its_emitter_once()
+        {
+            Sound("Click", 1f);
+            Start();
+            var handle = Play("Click");
+
+            Step(11);
+            Assert.False(handle.IsActive);
+            handle.Stop();
+
+            Assert.Contains("[Audios] Cannot stop an inactive AudioHandle.", Log);
+            Assert.NotSame(Play("Click").Emitter, Play("Click").Emitter);
+        }
+
+        [Fact]
+        public void The_master_rejects_its_own_key_and_an_unknown_channel()
+        {
+            Sound("Click", 1f);
+            Start();
+
+            Assert.Throws<ArgumentException>(() => Play("Click", builder => builder.WithChannel("Master")));
+            Assert.Throws<ArgumentException>(() => Play("Click", builder => builder.WithChannel("Nowhere")));
         }
     }
 }

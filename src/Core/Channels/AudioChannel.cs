@@ -191,10 +191,11 @@ namespace Mosaic.Audios.Runtime.Core.Channels
             }
 
             // When the pool gives nothing, an emitter is taken from a playing sound of equal or
-            // lower priority.
+            // lower priority, whose handle then leaves the active handles.
             if (emitter == null)
             {
                 emitter = _recycler.RecycleEmitterForRequest(request);
+                _activeHandles.RemoveAll(handle => handle.Emitter == emitter);
             }
 
             return emitter;

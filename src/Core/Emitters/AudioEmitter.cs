@@ -59,7 +59,8 @@ namespace Mosaic.Audios.Runtime.Core.Emitters
         {
             // A pause stops isPlaying, so IsPaused keeps the wait going.
             yield return new WaitWhile(() => AudioSource.isPlaying || IsPaused);
-            Stop();
+            // Ended by itself: the handle ends as a force stop ends it, which stops this emitter.
+            _audioHandle.ForceStop();
         }
 
         public void Stop()

@@ -70,8 +70,7 @@ namespace Mosaic.Audios.Runtime.Core.Handles.Behaviors
                 if (cancellationToken.IsCancellationRequested || _audioHandle.StopRequested) return;
             }
 
-            // This also runs once the emitter stops playing on its own, and Stop then logs an
-            // error if the handle is already inactive.
+            // A sound that ends by itself cancels this behavior, so only the margin gets here.
             _audioHandle.Stop();
         }
     }
