@@ -76,10 +76,6 @@ namespace Mosaic.Audios.Runtime.Core.Channels
             // The multiplier is added to the request so the channel volume scales the sound as it
             // plays, not only when it starts.
             request.SourceData.AddVolumeMultiplier(_volumeMultiplier);
-            // A request started while the channel is muted starts muted instead of being unmuted
-            // later.
-            if (IsMuted)
-                request.SourceData.Mute = true;
 
             IAudioEmitter emitter = GetEmitter(request);
 
@@ -90,6 +86,10 @@ namespace Mosaic.Audios.Runtime.Core.Channels
 
             AudioHandle handle = new AudioHandle(emitter, request);
             _activeHandles.Add(handle);
+            // A request started while the channel is muted starts muted through its handle, so
+            // Unmute unmutes it and the request itself stays as it was.
+            if (IsMuted && !handle.IsMuted)
+                handle.Mute();
             return handle;
         }
 

@@ -42,6 +42,9 @@ namespace Mosaic.Audios.Runtime.Core.Emitters
         {
             AudioSource.ApplyRequest(audioHandle.Request);
             _audioHandle = audioHandle;
+            // A reused emitter takes the state of the request it now plays.
+            IsPaused = false;
+            IsMuted = audioHandle.Request.SourceData.Mute;
         }
 
         public void Play()
