@@ -19,6 +19,7 @@ namespace Mosaic.Audios.Runtime.Core.Requests.Builders
         private AudioSourceDataModifier _audioSourceDataModifier;
         private AudioTagsModifier _audioTagsModifier;
         private AudioOptionsModifier _audioOptionsModifier;
+        private AudioBehaviorsModifier _audioBehaviorsModifier;
         
         /// <summary>
         /// Modifiers are created lazily and cached, so repeated access returns the same modifier.
@@ -26,6 +27,7 @@ namespace Mosaic.Audios.Runtime.Core.Requests.Builders
         public AudioSourceDataModifier AudioSourceDataModifier => _audioSourceDataModifier ??= new AudioSourceDataModifier(_request);
         public AudioTagsModifier AudioTagsModifier => _audioTagsModifier ??= new AudioTagsModifier(_request);
         public AudioOptionsModifier AudioOptionsModifier => _audioOptionsModifier ??= new AudioOptionsModifier(_request);
+        public AudioBehaviorsModifier AudioBehaviorsModifier => _audioBehaviorsModifier ??= new AudioBehaviorsModifier(_request);
 
         /// <summary>
         /// Copies tags and source data so that changes to the request never write back into the
