@@ -44,12 +44,11 @@ namespace Mosaic.Audios.Runtime.Core.Handles
             // emitter and its AudioSource.
             Emitter.Setup(this);
             AddBehaviors();
+            // Active before playback starts, so a stop asked for while starting is not dropped.
+            IsActive = true;
             // Playback is deferred to a coroutine, because it may first wait for faded handles to
             // finish.
             Emitter.Agent.StartCoroutine(StartPlaying());
-            // IsActive is set after the coroutine starts. Stop can therefore run before Play has
-            // happened, and then Emitter.IsPlaying is false.
-            IsActive = true;
         }
 
         private void AddBehaviors()
@@ -162,6 +161,9 @@ namespace Mosaic.Audios.Runtime.Core.Handles
                 Debug.LogError("[Audios] Cannot stop an inactive AudioHandle.");
                 return;
             }
+
+            // A stop already under way is not started again.
+            if (StopRequested) return;
 
             // Killing the running fade in first lets the fade out begin from the current volume.
             TransitionModule.Kill();

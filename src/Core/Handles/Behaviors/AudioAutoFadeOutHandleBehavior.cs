@@ -61,9 +61,9 @@ namespace Mosaic.Audios.Runtime.Core.Handles.Behaviors
             var fadeOutMargin = _transitionOut.Duration;
             while (_audioHandle.Emitter.IsPlaying)
             {
-                // Remaining real time is length divided by pitch, minus position. A 10 s clip at
-                // pitch 2 lasts 5 s, so with a 1 s margin it stops when 4 s remain.
-                if (audioSource.clip.length / audioSource.pitch - audioSource.time <= fadeOutMargin) break;
+                // Remaining real time is the clip time left divided by pitch. A 10 s clip at pitch 2
+                // lasts 5 s, so with a 1 s margin it stops 4 s in.
+                if ((audioSource.clip.length - audioSource.time) / audioSource.pitch <= fadeOutMargin) break;
                 // Polls every 100 ms, so the fade can start up to 100 ms late. When canceled,
                 // Delay throws instead of returning.
                 await Task.Delay(100, cancellationToken);
