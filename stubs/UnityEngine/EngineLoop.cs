@@ -16,7 +16,7 @@ namespace UnityEngine
     {
         private static readonly List<Coroutine> _coroutines = new();
         private static readonly List<AudioSource> _sources = new();
-        private static readonly FrameSynchronizationContext _context = new();
+        private static FrameSynchronizationContext _context = new();
 
         public static void Step(float deltaTime)
         {
@@ -46,7 +46,8 @@ namespace UnityEngine
                 coroutine.Done = true;
             _coroutines.Clear();
             _sources.Clear();
-            _context.Clear();
+            // What an earlier run posts late goes to the old context, which no frame runs.
+            _context = new FrameSynchronizationContext();
             Resources.Assets.Clear();
             Time.deltaTime = 0f;
         }
@@ -136,8 +137,6 @@ namespace UnityEngine
                 for (var count = _posted.Count; count > 0 && _posted.TryDequeue(out var item); count--)
                     item.Callback(item.State);
             }
-
-            public void Clear() => _posted.Clear();
         }
     }
 
