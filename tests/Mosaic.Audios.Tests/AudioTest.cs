@@ -5,6 +5,7 @@ using Mosaic.Assets.Runtime;
 using Mosaic.Audios.Runtime;
 using Mosaic.Audios.Runtime.Core.Channels.Abstractions;
 using Mosaic.Audios.Runtime.Core.Handles.Abstractions;
+using Mosaic.Audios.Runtime.Core.Requests.Abstractions;
 using Mosaic.Audios.Runtime.Core.Requests.Builders;
 using Mosaic.Audios.Runtime.Core.Selectors;
 using Mosaic.Audios.Runtime.ScriptableObjects;
@@ -52,6 +53,14 @@ namespace Mosaic.Audios.Tests
             asset.ChannelData.Key = key;
             asset.ChannelData.PoolingData.MaxPoolSize = maxPoolSize;
             return asset;
+        }
+
+        protected static AudioTags Tags(params string[] tags)
+        {
+            var audioTags = new AudioTags();
+            foreach (var tag in tags)
+                audioTags.Add(tag);
+            return audioTags;
         }
 
         protected static AudioClip Clip(string name, float seconds) => AudioClip.Create(name, (int)(seconds * 1000), 1, 1000, false);
