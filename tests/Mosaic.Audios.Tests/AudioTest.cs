@@ -82,10 +82,10 @@ namespace Mosaic.Audios.Tests
         /// <summary>
         /// Initializes as the engine does and loads every sound of the library.
         /// </summary>
-        protected static void Start()
+        protected void Start()
         {
             AudioSystem.Initialize();
-            foreach (var entry in Resources.Load<AudioLibraryAsset>(AudioSystem.AudioLibraryPath).AudioEntries)
+            foreach (var entry in Library.AudioEntries)
                 AudioSystem.Service.Library.Load(entry.Key).Wait();
         }
 
