@@ -27,6 +27,8 @@ namespace Mosaic.Audios.Runtime.Core.Channels
         public AudioEmitterPool(IAudioChannel channel, AudioEmitterPoolingData data)
         {
             _audioChannel = channel;
+            // Pooling data left null by deserialization takes the default pooling values.
+            data ??= new AudioEmitterPoolingData();
             
             _collectionCheck = data.CollectionCheck;
             _defaultCapacity = data.DefaultCapacity;

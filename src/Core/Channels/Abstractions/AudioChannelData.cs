@@ -10,7 +10,7 @@ namespace Mosaic.Audios.Runtime.Core.Channels.Abstractions
         public float Volume = 1f;
         public AudioMixerGroup MixerGroup;
         /// <summary>
-        /// May be null after deserialization; the channel reads its fields directly.
+        /// May be null after deserialization; the pool then takes the default pooling values.
         /// </summary>
         public AudioEmitterPoolingData PoolingData;
     }
