@@ -33,9 +33,11 @@ namespace Mosaic.Audios.Runtime.Core.Emitters
 
         public void Initialize()
         {
-            // The ?? test skips Unity's overloaded null check on components; it works here because
-            // GetComponent returns a real null when nothing is found.
-            AudioSource = gameObject.GetComponent<AudioSource>() ?? gameObject.AddComponent<AudioSource>();
+            // Unity's null check, not ??, because in the editor GetComponent returns a fake null
+            // object when nothing is found.
+            AudioSource = gameObject.GetComponent<AudioSource>();
+            if (AudioSource == null)
+                AudioSource = gameObject.AddComponent<AudioSource>();
         }
 
         public void Setup(IAudioHandle audioHandle)
