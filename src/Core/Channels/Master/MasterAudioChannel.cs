@@ -167,7 +167,8 @@ namespace Mosaic.Audios.Runtime.Core.Channels.Master
         }
 
         /// <summary>
-        /// Disposes the sub-channels but does not remove them from the handler.
+        /// Disposes the sub-channels but does not remove them from the handler, then destroys the
+        /// persistent agent with the channel agents under it.
         /// </summary>
         public void Dispose()
         {
@@ -176,6 +177,8 @@ namespace Mosaic.Audios.Runtime.Core.Channels.Master
             {
                 channel.Dispose();
             }
+
+            UnityProxy.Destroy(Agent);
         }
     }
 }
