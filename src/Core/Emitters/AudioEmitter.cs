@@ -37,7 +37,9 @@ namespace Mosaic.Audios.Runtime.Core.Emitters
             // object when nothing is found.
             AudioSource = gameObject.GetComponent<AudioSource>();
             if (AudioSource == null)
+            {
                 AudioSource = gameObject.AddComponent<AudioSource>();
+            }
         }
 
         public void Setup(IAudioHandle audioHandle)
