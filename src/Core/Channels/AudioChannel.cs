@@ -120,8 +120,8 @@ namespace Mosaic.Audios.Runtime.Core.Channels
         {
             IsMuted = false;
             
-            IAudioHandle[] handlesToMute = _activeHandles.ToArray();
-            foreach (IAudioHandle handle in handlesToMute)
+            IAudioHandle[] handlesToUnmute = _activeHandles.ToArray();
+            foreach (IAudioHandle handle in handlesToUnmute)
             {
                 handle.Unmute();
             }
@@ -138,8 +138,8 @@ namespace Mosaic.Audios.Runtime.Core.Channels
         
         public void ResumeAll()
         {
-            IAudioHandle[] handlesToPause = _activeHandles.ToArray();
-            foreach (IAudioHandle handle in handlesToPause)
+            IAudioHandle[] handlesToResume = _activeHandles.ToArray();
+            foreach (IAudioHandle handle in handlesToResume)
             {
                 handle.Resume();
             }

@@ -26,9 +26,8 @@ namespace Mosaic.Audios.Runtime.Core.Handles.Modules
         public IAudioHandle[] FadeActiveHandles()
         {
             var emitter = _audioHandle.Emitter;
-            var _ = _audioHandle.Request.Options.TryGetOptions(out AudioFadeOptions fadeOptions);
-            // The name _ is a real local here, not a discard.
-            if (!_) return Empty<IAudioHandle>();
+            var hasFadeOptions = _audioHandle.Request.Options.TryGetOptions(out AudioFadeOptions fadeOptions);
+            if (!hasFadeOptions) return Empty<IAudioHandle>();
 
             var activeHandles = emitter.Channel.GetActiveHandles()
                 .Where(handle => fadeOptions.Filter.Predicate(handle.Tags))
